@@ -158,6 +158,7 @@ public static class Scenes
         manager.CamersScript = camera;
         manager.mainCanvas = canvas.AddComponent<Canvas>();
         manager.healthSlider = Add<Slider>(hud, "HealthSlider");
+        manager.healthSlider.maxValue = 100;
         manager.healthSlider.value = 100;
         manager.gameUiController = gameUI;
         manager.miniMapCanvas = miniMap;

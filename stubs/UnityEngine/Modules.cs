@@ -39,7 +39,14 @@ namespace UnityEngine.UI
 {
     public class Text : Behaviour { public string text { get; set; } = ""; }
     public class Image : Behaviour { public float fillAmount { get; set; } = 1f; }
-    public class Slider : Behaviour { public float value { get; set; } }
+    public class Slider : Behaviour
+    {
+        float current;
+        public float minValue;
+        public float maxValue = 1f;
+        /// <summary>Kept within minValue and maxValue.</summary>
+        public float value { get { return current; } set { current = System.Math.Max(minValue, System.Math.Min(maxValue, value)); } }
+    }
     public class Button : Behaviour { }
 }
 
