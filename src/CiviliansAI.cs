@@ -67,12 +67,12 @@ public class CiviliansAI : MonoBehaviour
 			{
 				if (other.name == path.GetChild(i).name)
 				{
-					// With 4 points, counter 4 wraps to 0 and target stays unchanged; the next
-					// waypoint trigger then targets points[1].
+					// With 4 points, counter 4 wraps to 0 and the target goes back to points[0],
+					// so the loop goes on.
 					if (counter == points.Length)
 					{
 						counter = 0;
-						return;
+						target = points[0];
 					}
 
 					else
