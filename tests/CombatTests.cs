@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Combat in the GamePlay scene, with the objects a level holds placed by the player.</summary>
-public class CombatTests
+public partial class CombatTests
 {
     static GameManager manager;
     static Transform player;
@@ -69,7 +69,7 @@ public class CombatTests
         return civilian;
     }
 
-    public static EnemyFireGroundedRobot Robot(Vector3 at, float sight = 8)
+    static EnemyFireGroundedRobot Robot(Vector3 at, float sight = 8)
     {
         GameObject robot = Make("Robot", at, 16, false);
         robot.AddComponent<Rigidbody>().isKinematic = true;
@@ -92,8 +92,9 @@ public class CombatTests
         shooter.bulletSpawnPoint = Scenes.Make(robot.transform, "RobotMuzzle").transform;
         shooter.bulletSpawnPoint.position = at + new Vector3(0, 0, 1.5f);
         shooter.bulletParticle = EnemyBullet();
-        Make("Ground", at - new Vector3(0, 0.8f, 0)).tag = "Ground";
-        Scenes.Find("Ground").AddComponent<SphereCollider>();
+        GameObject ground = Make("Ground", at - new Vector3(0, 0.8f, 0));
+        ground.tag = "Ground";
+        ground.AddComponent<SphereCollider>();
         robot.SetActive(true);
         return health;
     }

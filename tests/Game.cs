@@ -18,6 +18,7 @@ public static class Game
         Engine.Reset();
         PlayerPrefs.DeleteAll();
         AppStore.answersPaid = false;
+        UnityEngine.Random.InitState(1);
         output = new StringWriter();
         Console.SetOut(output);
         setup?.Invoke();
