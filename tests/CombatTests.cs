@@ -28,12 +28,11 @@ public partial class CombatTests
         return go;
     }
 
-    static T Trigger<T>(GameObject go, float radius = 0.5f) where T : Collider
+    static void Trigger(GameObject go, float radius = 0.5f)
     {
-        T c = go.AddComponent<T>();
-        c.isTrigger = true;
-        if (c is SphereCollider sphere) sphere.radius = radius;
-        return c;
+        SphereCollider sphere = go.AddComponent<SphereCollider>();
+        sphere.isTrigger = true;
+        sphere.radius = radius;
     }
 
     static int Count(string name) { return Engine.objects.Count(go => go.name == name && go.activeInHierarchy); }
@@ -55,14 +54,14 @@ public partial class CombatTests
             GameObject point = Make("Waypoint" + i, at + corners[i]);
             point.transform.SetParent(path);
             point.tag = "waypoint";
-            Trigger<SphereCollider>(point);
+            Trigger(point);
         }
         GameObject body = Make("Civilian", at, 19);
         body.AddComponent<Rigidbody>();
         body.AddComponent<Animator>();
         body.AddComponent<AudioSource>();
         body.AddComponent<NavMeshAgent>();
-        Trigger<SphereCollider>(body);
+        Trigger(body);
         Scenes.Make(body.transform, "CashPoint");
         CiviliansAI civilian = body.AddComponent<CiviliansAI>();
         civilian.path = path;
@@ -76,7 +75,7 @@ public partial class CombatTests
         robot.AddComponent<Animator>();
         robot.AddComponent<AudioSource>();
         robot.AddComponent<NavMeshAgent>().stoppingDistance = 5;
-        Trigger<SphereCollider>(robot, sight);
+        Trigger(robot, sight);
         robot.AddComponent<CapsuleCollider>();
         robot.AddComponent<EnemyRobotMover>().maxIdleAnim = 3;
         EnemyFireGroundedRobot health = robot.AddComponent<EnemyFireGroundedRobot>();
@@ -140,10 +139,10 @@ public partial class CombatTests
         car.AddComponent<Rigidbody>().isKinematic = true;
         GameObject carBody = Make("CarBody", Ahead(10), 10);
         carBody.transform.SetParent(car.transform);
-        Trigger<SphereCollider>(carBody);
+        Trigger(carBody);
         carBody.AddComponent<Blast>().explosion = Make("Explosion", Vector3.zero, 0, false);
         GameObject target = Make("Target", Ahead(15), 23);
-        Trigger<SphereCollider>(target);
+        Trigger(target);
         target.AddComponent<Blast2>().explosion = Make("Explosion2", Vector3.zero, 0, false);
         EnemyFireGroundedRobot robot = Robot(Ahead(25), 0.5f);
 
@@ -172,7 +171,7 @@ public partial class CombatTests
         robot.tag = "Flesh";
         GameObject foot = Make("Foot", civilian.transform.position);
         foot.AddComponent<AudioSource>();
-        Trigger<SphereCollider>(foot);
+        Trigger(foot);
         foot.AddComponent<MeleeCombat>().meleeAttackDamageAmt = 30;
         Engine.Frame();
         Assert.Equal(70, civilian.health);

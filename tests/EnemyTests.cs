@@ -125,7 +125,7 @@ public partial class CombatTests
         GameObject root = Make("CheckPointRoot", Vector3.zero);
         GameObject zone = Scenes.Make(root.transform, "CheckPointZone");
         zone.AddComponent<AudioSource>().enabled = false;
-        Trigger<SphereCollider>(zone, 2);
+        Trigger(zone, 2);
         CheckPoint checkPoint = zone.AddComponent<CheckPoint>();
         checkPoint.checkPoint = Scenes.Make(root.transform, "CheckPointMark", false);
         Engine.Frame();

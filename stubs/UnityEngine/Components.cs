@@ -44,7 +44,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material ownMaterial;
-        public Material material { get { return ownMaterial ?? (ownMaterial = new Material()); } set { ownMaterial = value; } }
+        public Material material { get { return ownMaterial ?? (ownMaterial = new Material()); } }
 
         internal override Object Clone()
         {
@@ -92,7 +92,7 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
-    public enum RuntimePlatform { WindowsPlayer, LinuxPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { WindowsPlayer, IPhonePlayer, Android }
 
     public static class Application
     {
