@@ -19,8 +19,10 @@ public class LevelSelectionTests
         Assert.True(levels.levelbtns[2].enabled);
         Assert.False(levels.levelbtns[2].transform.GetChild(1).gameObject.activeSelf);
 
+        Application.platform = RuntimePlatform.Android;
         levels.SelectChapter(3);
         Assert.Equal(2, PlayerPrefs.GetInt("LevelsDone"));
+        Assert.Contains("interstitial", Game.Printed);
         Engine.Run(4.1f);
         Assert.Equal("GamePlay", Game.Scene);
     }

@@ -111,8 +111,10 @@ public class ShopTests
     public void NavigationLoadsAfterTheDialog(string handler, string scene)
     {
         CarSelection shop = Shop();
+        Application.platform = RuntimePlatform.Android;
         typeof(CarSelection).GetMethod(handler).Invoke(shop, null);
         Assert.True(Game.Shown("LoadingDailog"));
+        Assert.Equal(handler == "next", Game.Printed.Contains("interstitial"));
         Engine.Run(3.9f);
         Assert.Equal("MainSelection", Game.Scene);
         Engine.Run(0.2f);
