@@ -112,7 +112,10 @@ public partial class CombatTests
         Mission(0);
         Object.Instantiate(EnemyBullet(), player.position + new Vector3(0, 0, 4), Quaternion.Euler(0, 180, 0));
         Make("Wall", player.position + new Vector3(0, 0, -4)).AddComponent<SphereCollider>();
-        Object.Instantiate(Shot("Shot", 20), player.position + new Vector3(0, 0, -8), Quaternion.identity);
+        GameObject shot = Shot("Shot", 20);
+        shot.SetActive(true);
+        Object.Instantiate(shot, player.position + new Vector3(0, 0, -8), Quaternion.identity);
+        shot.SetActive(false);
         Engine.Run(0.5f);
         Assert.Equal(90, manager.healthSlider.value);
         Assert.Equal(0, Count("EnemyBullet") + Count("Shot"));

@@ -47,7 +47,8 @@ namespace UnityEngine
             GameObject copy = Engine.Copy(source, null, map);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            copy.SetActive(true);
+            copy.activeSelf = true;
+            Engine.Wake(copy);
             return (T)map[original];
         }
     }
