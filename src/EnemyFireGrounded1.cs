@@ -261,6 +261,7 @@ public class EnemyFireGrounded1 : MonoBehaviour
         else if (randomAnim == 0 && !reLoad)
         {
             StartAnimation();
+            return;
         }
         //To Hide Customization:
         if (hide && randomAnim == 1)
@@ -270,6 +271,7 @@ public class EnemyFireGrounded1 : MonoBehaviour
         else if (randomAnim == 1 && !hide)
         {
             StartAnimation();
+            return;
         }
         //Walking Customization Here:
         if (walk && randomAnim == 2)

@@ -17,12 +17,22 @@ public partial class CombatTests
         return shot;
     }
 
-    [Fact]
-    public void TheGroundEnemyShootsThePlayerInRangeStopsAtGameOverAndDiesOnce()
+    /// <summary>Counts the times the enemy enters its hide pose.</summary>
+    class HideCountingAnimator : Animator
     {
-        Mission(0);
+        public int hides;
+
+        public override void SetBool(string name, bool value)
+        {
+            if (name == "Hide" && value) hides++;
+            base.SetBool(name, value);
+        }
+    }
+
+    static EnemyFireGrounded1 GroundEnemy(Vector3 at)
+    {
         GameObject body = Make("GroundEnemy", Vector3.zero, 0, false);
-        body.AddComponent<Animator>();
+        body.AddComponent<HideCountingAnimator>();
         body.AddComponent<AudioSource>();
         Scenes.Make(body.transform, "Model");
         EnemyFireGrounded1 enemy = body.AddComponent<EnemyFireGrounded1>();
@@ -38,8 +48,17 @@ public partial class CombatTests
         enemy.bullet = Shot("EnemyShot", 50);
         enemy.ragdollDummy = Make("Ragdoll", Vector3.zero, 0, false).transform;
         enemy.blast = Make("EnemyBlast", Vector3.zero, 0, false);
-        body.transform.position = player.position + new Vector3(30, 0, 0);
+        body.transform.position = at;
         body.SetActive(true);
+        return enemy;
+    }
+
+    [Fact]
+    public void TheGroundEnemyShootsThePlayerInRangeStopsAtGameOverAndDiesOnce()
+    {
+        Mission(0);
+        EnemyFireGrounded1 enemy = GroundEnemy(player.position + new Vector3(30, 0, 0));
+        GameObject body = enemy.gameObject;
         Engine.Run(2);
         Assert.Equal(100, manager.healthSlider.value);
 
@@ -62,6 +81,17 @@ public partial class CombatTests
         Engine.Run(6.1f);
         Assert.False(body.activeSelf);
         Assert.Equal(0, Count("Ragdoll"));
+    }
+
+    [Fact]
+    public void TheGroundEnemyWithOneActionOnEntersItOnceACycle()
+    {
+        Mission(0);
+        EnemyFireGrounded1 enemy = GroundEnemy(player.position + new Vector3(10, 0, 0));
+        enemy.damageValue = 0;
+        // Each cycle waits hideTime (2 s) to hide, then hides for 2.5 s.
+        Engine.Run(18);
+        Assert.Equal(4, enemy.GetComponent<HideCountingAnimator>().hides);
     }
 
     [Fact]

@@ -20,7 +20,7 @@ namespace UnityEngine
             return copy;
         }
 
-        public void SetBool(string name, bool value) { bools[name] = value; }
+        public virtual void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
