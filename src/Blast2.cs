@@ -21,9 +21,9 @@ public class Blast2 : MonoBehaviour {
 
         health = health - damageAmt;
 
-        if (health<=0) {
+        if (health<=0 && health + damageAmt > 0) {
             blast(hit);
-            // Each destroyed target counts toward level completion.
+            // Only the hit that takes health to zero counts toward level completion.
             GameManager.instance.CounterForComplete();
         }
 

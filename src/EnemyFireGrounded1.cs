@@ -121,8 +121,8 @@ public class EnemyFireGrounded1 : MonoBehaviour
                 bullet.transform.LookAt(target);
                 bulletSpawnLocation.eulerAngles = new Vector3(0.0f, bulletSpawnLocation.eulerAngles.y, 0.0f);
                 // Firing at Time.time 10 with fireRate 1 sets nextFireTime to 11, so the next shot
-                // waits until after 12.
-                if (Time.time > nextFireTime + fireRate)
+                // waits until after 11.
+                if (Time.time > nextFireTime)
                 {
                     nextFireTime = Time.time;
 
@@ -168,7 +168,7 @@ public class EnemyFireGrounded1 : MonoBehaviour
         else
         {
             // A dead enemy's audio fades by 0.1 per second.
-            audioSource.volume -= 0.1f * Time.deltaTime;
+            if (audioSource) audioSource.volume -= 0.1f * Time.deltaTime;
         }
     }
 
@@ -225,7 +225,8 @@ public class EnemyFireGrounded1 : MonoBehaviour
     }
     /// <summary>
     /// Rolls an index in [0, animLength): 0 is reload, 1 hide, 2 walk. If the chosen action is
-    /// switched off, this re-enters to roll again. Indices of 3 and above leave the enemy shooting.
+    /// switched off and another is on, this re-enters to roll again. Indices of 3 and above, or no
+    /// action on, or no Animator, leave the enemy shooting.
     /// </summary>
     void StartAnimation()
     {
@@ -258,7 +259,7 @@ public class EnemyFireGrounded1 : MonoBehaviour
         {
             Invoke("Reloading", reloadingTime);
         }
-        else if (randomAnim == 0 && !reLoad)
+        else if (randomAnim == 0 && !reLoad && anime && (hide || walk))
         {
             StartAnimation();
             return;
@@ -268,7 +269,7 @@ public class EnemyFireGrounded1 : MonoBehaviour
         {
             Invoke("Hide", hideTime);
         }
-        else if (randomAnim == 1 && !hide)
+        else if (randomAnim == 1 && !hide && anime && (reLoad || walk))
         {
             StartAnimation();
             return;
@@ -290,7 +291,7 @@ public class EnemyFireGrounded1 : MonoBehaviour
                 }
             }
         }
-        else if (randomAnim == 2 && !walk)
+        else if (randomAnim == 2 && !walk && anime && (reLoad || hide))
         {
             StartAnimation();
         }

@@ -74,13 +74,13 @@ public class EnemyRobotShooter : MonoBehaviour {
 	}
 	
 	public void FixedUpdate(){
-		if(eRM.animator.GetBool("StartWalk")==false && isTarget == true){
+		if(eRM.animator.GetBool("StartWalk")==false && isTarget == true && eFG.dead == false){
 			// Uses the robot's own height so it only turns about the vertical axis.
 			transform.LookAt(new Vector3(playerTarget.position.x,transform.position.y,playerTarget.position.z));
 		}
-		// nextFireTime ends up one interval ahead, so shots come every two intervals: with
-		// bulletRate 0.5, a shot at t=10 stores 10.5 and the next fires only after t=11.
-		if(eRM.animator.GetBool("Shoot")==true && Time.time>nextFireTime+bulletRate){
+		// nextFireTime ends up one interval ahead, so shots come every interval: with
+		// bulletRate 0.5, a shot at t=10 stores 10.5 and the next fires after t=10.5.
+		if(eRM.animator.GetBool("Shoot")==true && Time.time>nextFireTime){
 			nextFireTime = Time.time;
 			EnemyShoot();
 			nextFireTime += bulletRate;

@@ -414,18 +414,17 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Kills win levels 1 and 8 at 4 and level 2 at 5. The check uses &gt;=, so every later kill
-    /// starts GameOverUI again.
+    /// Kills win levels 1 and 8 at 4 and level 2 at 5. Only the winning kill starts GameOverUI.
     /// </summary>
     public void killingGangstarCount() {
         enemyCount++;
-        if (enemyCount >= 4 && levelNum == 1) {
+        if (enemyCount == 4 && levelNum == 1) {
             StartCoroutine(uiManRef.GameOverUI(true, 1f));
         }
-        if (enemyCount >= 5 && levelNum == 2) {
+        if (enemyCount == 5 && levelNum == 2) {
             StartCoroutine(uiManRef.GameOverUI(true, 1f));
         }
-        if (enemyCount >= 4 && levelNum == 8) {
+        if (enemyCount == 4 && levelNum == 8) {
             StartCoroutine(uiManRef.GameOverUI(true, 1f));
         }
     }

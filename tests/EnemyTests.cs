@@ -84,7 +84,7 @@ public partial class CombatTests
     }
 
     [Fact]
-    public void TheGroundEnemyWithOneActionOnEntersItOnceACycle()
+    public void TheGroundEnemyWithOneActionOnEntersItOnceACycleAndWithNoneKeepsShooting()
     {
         Mission(0);
         EnemyFireGrounded1 enemy = GroundEnemy(player.position + new Vector3(10, 0, 0));
@@ -92,6 +92,11 @@ public partial class CombatTests
         // Each cycle waits hideTime (2 s) to hide, then hides for 2.5 s.
         Engine.Run(18);
         Assert.Equal(4, enemy.GetComponent<HideCountingAnimator>().hides);
+        Assert.Equal(100, manager.healthSlider.value);
+
+        GroundEnemy(player.position + new Vector3(-10, 0, 0)).hide = false;
+        Engine.Run(1);
+        Assert.True(manager.healthSlider.value < 100);
     }
 
     [Fact]
