@@ -207,8 +207,7 @@ public class EnemyRobotShooter : MonoBehaviour {
 	}
 
 	void DelayForReload(){
-		float myR = Random.Range(1f,4f);
-		Invoke("Reload",myR);
+		Invoke("Reload",Random.Range(1f,4f));
 	}
 
 	void Reload(){
@@ -241,7 +240,7 @@ public class EnemyRobotShooter : MonoBehaviour {
 
 	public void EnemyShoot(){
 		if(eFG.dead == false){
-			GameObject myBullet = Instantiate(bulletParticle,bulletSpawnPoint.position,bulletSpawnPoint.rotation)as GameObject;
+			GameObject myBullet = Instantiate(bulletParticle,bulletSpawnPoint.position,bulletSpawnPoint.rotation);
 			myBullet.transform.LookAt(playerTarget);
 			_audioSource.PlayOneShot(gunSound);
 		}

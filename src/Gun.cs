@@ -44,7 +44,7 @@ public class Gun : MonoBehaviour
     }
     public void Shoot()
     {
-        BulletPrefab = Instantiate(bullet, InstantiatePoint.position, InstantiatePoint.rotation) as GameObject;
+        BulletPrefab = Instantiate(bullet, InstantiatePoint.position, InstantiatePoint.rotation);
         BulletPrefab.transform.SetParent(BulletsParent.transform);
         muzzzleFlash.SetActive(true);
         GetComponent<AudioSource>().PlayOneShot(bulletShootSound);

@@ -109,7 +109,7 @@ public class LevelSelectionManager : MonoBehaviour {
 
 
         // Keeps the screen awake while in menus and during loading.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
 

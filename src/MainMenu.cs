@@ -78,7 +78,7 @@ public class MainMenu : MonoBehaviour {
 		}
 		GameAnalytics.NewProgressionEvent (GAProgressionStatus.Start, "Menu");
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
     }
 	void FixedUpdate()
