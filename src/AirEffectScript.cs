@@ -8,12 +8,12 @@ public class AirEffectScript : MonoBehaviour {
 
     public float speed;
 
-    Renderer Rmaterial;
+    Renderer myRenderer;
     public  Rigidbody Rbd;
 
 	// Use this for initialization
 	void Start () {
-        Rmaterial = this.GetComponent<Renderer>();
+        myRenderer = this.GetComponent<Renderer>();
         InvokeRepeating("StartMoving", 0.1f, 0.1f);
     }
 	
@@ -22,7 +22,7 @@ public class AirEffectScript : MonoBehaviour {
 	}
 
     void StartMoving() {
-        Vector2 offset = new Vector2(0, Rmaterial.material.mainTextureOffset.y + speed);
-        Rmaterial.material.mainTextureOffset = offset;
+        Vector2 offset = new Vector2(0, myRenderer.material.mainTextureOffset.y + speed);
+        myRenderer.material.mainTextureOffset = offset;
     }
 }

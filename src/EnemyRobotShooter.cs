@@ -117,9 +117,9 @@ public class EnemyRobotShooter : MonoBehaviour {
 								// the Length > 1 guard stops the loop spinning forever on a single
 								// waypoint.
 								if(Vector3.Distance(transform.position,wayPoint.wP[random].position)<25){
-									int tR = random;
+									int lastRandom = random;
 									random = Random.Range(0,wayPoint.wP.Length);
-									while(random == tR && wayPoint.wP.Length > 1){
+									while(random == lastRandom && wayPoint.wP.Length > 1){
 										random = Random.Range(0,wayPoint.wP.Length);
 									}
 									agent.SetDestination(wayPoint.wP[random].position);

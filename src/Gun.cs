@@ -17,7 +17,7 @@ public class Gun : MonoBehaviour
     public static bool isFire = false;
     public float fireGunRate = 10f;
 
-    GameObject BulletPrefab;
+    GameObject firedBullet;
 
     float nextFireTime;
 
@@ -44,8 +44,8 @@ public class Gun : MonoBehaviour
     }
     public void Shoot()
     {
-        BulletPrefab = Instantiate(bullet, InstantiatePoint.position, InstantiatePoint.rotation);
-        BulletPrefab.transform.SetParent(BulletsParent.transform);
+        firedBullet = Instantiate(bullet, InstantiatePoint.position, InstantiatePoint.rotation);
+        firedBullet.transform.SetParent(BulletsParent.transform);
         muzzzleFlash.SetActive(true);
         GetComponent<AudioSource>().PlayOneShot(bulletShootSound);
         // The muzzle flash stays visible for 0.5 seconds after each shot.
